@@ -30,7 +30,7 @@ public partial class Dispatch : System.Web.UI.Page
 
             CurrentDateLabel.Text = System.DateTime.Now.ToString("dd-MM-yyyy");
             LetterNo.Focus();
-            linkLogout.NavigateUrl = "~/Logon.aspx";
+            linkLogout.NavigateUrl = "~/logon.aspx";
             if (!IsPostBack)
             {
                 if (DispatchType.SelectedValue == "1")
