@@ -60,7 +60,7 @@ case "$1" in
   test)
     install; trap stop EXIT; serve
     set +e
-    dotnet test "$root/tests" --source /opt/nuget/packages; status=$?
+    dotnet test "$root/tests"; status=$?
     exit $status ;;
   *) echo "usage: $0 start|test"; exit 2 ;;
 esac
