@@ -6,11 +6,11 @@ public class RegisterTests
     public void SignInIsNeededAndLogoutSignsOut()
     {
         var site = new Site().Get(Site.Root + "Dispatch/Dispatch.aspx");
-        Assert.EndsWith("/logon.aspx", site.Url);
-        Assert.EndsWith("/logon.aspx", site.Post(("UserId", ""), ("SignIn", "Sign in")).Url);
+        Assert.Equal(Site.Root + "logon.aspx", site.Url);
+        Assert.Equal(Site.Root + "logon.aspx", site.Post(("UserId", ""), ("SignIn", "Sign in")).Url);
         Assert.EndsWith("/Dispatch/Dispatch.aspx", site.SignIn().Url);
         site.Get(Site.Root + "logon.aspx").Get(Site.Root + "Dispatch/Dispatch.aspx");
-        Assert.EndsWith("/logon.aspx", site.Url);
+        Assert.Equal(Site.Root + "logon.aspx", site.Url);
     }
 
     [Fact]

@@ -134,7 +134,7 @@ public partial class Dispatch_OpenQueryReporViewer : System.Web.UI.Page
         }
         else
         {
-            this.Page.Response.Redirect("logon.aspx");
+            this.Page.Response.Redirect("~/logon.aspx");
         }
     }
 }

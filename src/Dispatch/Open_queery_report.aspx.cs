@@ -145,7 +145,7 @@ public partial class Dispatch_Open_queery_report : System.Web.UI.Page
     }
     protected void BackButton_Click(object sender, EventArgs e)
     {
-        this.Page.Response.Redirect("dispatch.aspx");
+        this.Page.Response.Redirect("Dispatch.aspx");
     }
     protected void DispatchType_SelectedIndexChanged(object sender, EventArgs e)
     {
