@@ -53,14 +53,13 @@ CONF
 stop() { kill "${pids[@]}" 2>/dev/null; wait 2>/dev/null; true; }
 
 case "$1" in
-  start)
-    install; trap stop EXIT; serve
-    echo "Dispatch register: http://127.0.0.1:8080/logon.aspx (Ctrl-C stops)"
-    wait ;;
-  test)
-    install; trap stop EXIT; serve
-    set +e
-    dotnet test "$root/tests"; status=$?
-    exit $status ;;
+  start|test) ;;
   *) echo "usage: $0 start|test"; exit 2 ;;
 esac
+install; trap stop EXIT; serve
+if [ "$1" = start ]; then
+  echo "Dispatch register: http://127.0.0.1:8080/logon.aspx (Ctrl-C stops)"
+  wait
+else
+  dotnet test "$root/tests"
+fi

@@ -11,7 +11,6 @@ namespace System.Data.OracleClient
         internal readonly MySqlConnection Inner;
         public OracleConnection(string connectionString) { Inner = new MySqlConnection(connectionString); }
         public void Open() { Inner.Open(); }
-        public void Close() { Inner.Close(); }
         public void Dispose() { Inner.Dispose(); }
     }
 
