@@ -1,5 +1,5 @@
 // Stand-in for Crystal Reports (a report renderer, not rebuilt here): ReportDocument loads a report
-// file and keeps its data source; CrystalReportViewer shows the report's name and its data as a table.
+// file and keeps its data source until it is closed; CrystalReportViewer shows the report's name and its data as a table.
 using System;
 using System.Data;
 using System.IO;
@@ -9,7 +9,7 @@ using CrystalDecisions.CrystalReports.Engine;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument
+    public class ReportDocument : IDisposable
     {
         public string FileName { get; private set; }
         public DataTable DataSource { get; private set; }
@@ -24,6 +24,10 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void SetDatabaseLogon(string user, string password) { }
 
         public void SetDataSource(DataTable table) { DataSource = table; }
+
+        public void Close() { DataSource = null; }
+
+        public void Dispose() { Close(); }
     }
 }
 

@@ -22,6 +22,7 @@ namespace System.Data.OracleClient
             // MariaDB's TO_CHAR needs a format: Oracle's one-argument to_char(x) is the value itself.
             Inner = new MySqlCommand(Regex.Replace(commandText, @"\bto_char\s*\(\s*(\w+)\s*\)", "$1", RegexOptions.IgnoreCase), connection.Inner);
         }
+        public CommandType CommandType { get { return Inner.CommandType; } set { Inner.CommandType = value; } }
         public int ExecuteNonQuery() { return Inner.ExecuteNonQuery(); }
         public void Dispose() { Inner.Dispose(); }
     }

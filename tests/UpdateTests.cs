@@ -13,10 +13,10 @@ public class UpdateTests
         site.Get(Page).Post(("SerialNo", "1"), ("btnFind", "Find"));
         Assert.Equal(new[] { "77", "05/12/2026", "HR Division", "Budget", "AGM2" },
             new[] { site.Value("LetterNo"), site.Value("LetterDate"), site.Value("Sender"), site.Value("Subject"), site.Value("Receiver") });
-        site.Post(("Subject", "Budget revised"), ("UpdateButton", "Update"));
+        site.Post(("Subject", "Budget revised"), ("LetterDate", "06-12-2026"), ("UpdateButton", "Update"));
         Assert.EndsWith("/Dispatch/Dispatch.aspx", site.Url);
         site.Get(Page).Post(("SerialNo", "1"), ("btnFind", "Find"));
-        Assert.Equal("Budget revised", site.Value("Subject"));
+        Assert.Equal(new[] { "Budget revised", "06/12/2026" }, new[] { site.Value("Subject"), site.Value("LetterDate") });
     }
 
     [Fact]

@@ -7,7 +7,7 @@ namespace PHRMS.DAL
 {
     public class DataBaseHelper
     {
-        public enum COMMAND_TYPE { QUERY }
+        public enum COMMAND_TYPE { QUERY, PROCEDURE }
 
         public DataTable getTable(COMMAND_TYPE type, string query)
         {
@@ -16,6 +16,7 @@ namespace PHRMS.DAL
             using (OracleCommand cmd = new OracleCommand(query, con))
             using (OracleDataAdapter adapter = new OracleDataAdapter(cmd))
             {
+                cmd.CommandType = type == COMMAND_TYPE.PROCEDURE ? CommandType.StoredProcedure : CommandType.Text;
                 adapter.Fill(table);
             }
             return table;
@@ -23,7 +24,7 @@ namespace PHRMS.DAL
 
         public DataTable getTable(bool isProcedure, string query)
         {
-            return getTable(COMMAND_TYPE.QUERY, query);
+            return getTable(isProcedure ? COMMAND_TYPE.PROCEDURE : COMMAND_TYPE.QUERY, query);
         }
     }
 

@@ -137,4 +137,9 @@ public partial class Dispatch_OpenQueryReporViewer : System.Web.UI.Page
             this.Page.Response.Redirect("~/logon.aspx");
         }
     }
+    protected void Page_Unload(object sender, EventArgs e)
+    {
+        report.Close();
+        report.Dispose();
+    }
 }

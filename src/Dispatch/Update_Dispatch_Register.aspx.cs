@@ -208,7 +208,9 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
                 if (x.ToString() != "")
                 {
                     b = "update t_dispatch set serial_no_alpha= null ,subject='"
-                        + SqlText(Subject.Text.ToString()) + "',sr_name='"
+                        + SqlText(Subject.Text.ToString()) + "', letter_no = "
+                        + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
+                        + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
                         + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='" + SqlText(x.ToString().ToUpper())
@@ -218,7 +220,8 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
                 {
                     b = "update t_dispatch set serial_no_alpha= null ,subject='"
                         + SqlText(Subject.Text.ToString()) + "', letter_no = "
-                        + SqlNumber(LetterNo.Text.ToString()) + ",sr_name='"
+                        + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
+                        + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
                         + SqlNumber(SerialNo.Text.ToString()) + "  and ttype='1'";
