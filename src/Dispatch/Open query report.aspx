@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Open_queery_report.aspx.cs" Inherits="Dispatch_Open_queery_report" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Open_query_report.aspx.cs" Inherits="Dispatch_Open_query_report" %>
 <html>
 <head><title>Search the dispatch register</title></head>
 <body>

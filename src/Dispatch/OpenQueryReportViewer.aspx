@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="OpenQueryReporViewer.aspx.cs" Inherits="Dispatch_OpenQueryReporViewer" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="OpenQueryReportViewer.aspx.cs" Inherits="Dispatch_OpenQueryReportViewer" %>
 <%@ Register Assembly="Stubs" Namespace="CrystalDecisions.Web" TagPrefix="CR" %>
 <html>
 <head><title>Dispatch register report</title></head>

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data.OracleClient;
-public partial class Dispatch_OpenQueryReporViewer : System.Web.UI.Page
+public partial class Dispatch_OpenQueryReportViewer : System.Web.UI.Page
 {
     public ReportDocument report = new ReportDocument();
     static string SqlText(string value)

@@ -12,7 +12,7 @@ using System.Data.OleDb;
 
 
 using PHRMS.DAL;
-public partial class Dispatch_Open_queery_report : System.Web.UI.Page
+public partial class Dispatch_Open_query_report : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
