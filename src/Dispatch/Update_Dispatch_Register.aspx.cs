@@ -125,17 +125,17 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
     }
     protected void Update_Click1(object sender, EventArgs e)
     {
-        string a = "";
-        string x = Convert.ToString(Session["alpha_find"]);
-        string b = "";
+        string msg = "";
+        string alphaFind = Convert.ToString(Session["alpha_find"]);
+        string query = "";
         if (SerialNoAlpha.Text.ToString() != "" && SerialNo.Text.ToString() != "")
 	{
             if (DispatchType.SelectedValue == "1")
             {
-                if (x.ToString() != "")
+                if (alphaFind.ToString() != "")
                 {
 
-                    b = "update t_dispatch set serial_no_alpha='"
+                    query = "update t_dispatch set serial_no_alpha='"
                         + SqlText(SerialNoAlpha.Text.ToUpper().ToString()) + "', letter_no="
                         + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
                         + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),subject='"
@@ -143,11 +143,11 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
                         + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='"
-                        + SqlText(x.ToUpper().ToString()) + "' and ttype='1'";
+                        + SqlText(alphaFind.ToUpper().ToString()) + "' and ttype='1'";
                 }
-                if (x.ToString() == "")
+                if (alphaFind.ToString() == "")
                 {
-                    b = "update t_dispatch set serial_no_alpha='"
+                    query = "update t_dispatch set serial_no_alpha='"
                         + SqlText(SerialNoAlpha.Text.ToUpper().ToString()) + "', letter_no="
                         + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
                         + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),subject='"
@@ -159,19 +159,19 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
             }
             else
             {
-                if (x.ToString() != "")
+                if (alphaFind.ToString() != "")
                 {
-                    b = "update t_dispatch set serial_no_alpha='"
+                    query = "update t_dispatch set serial_no_alpha='"
                         + SqlText(SerialNoAlpha.Text.ToUpper().ToString()) + "', ttype="
                         + SqlNumber(DispatchType.SelectedValue) + ",subject='"
                         + SqlText(Subject.Text.ToString()) + "',sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
-                        + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='" + SqlText(x.ToUpper().ToString()) + "'";
+                        + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='" + SqlText(alphaFind.ToUpper().ToString()) + "'";
                 }
-                if (x.ToString() == "")
+                if (alphaFind.ToString() == "")
                 {
-                    b = "update t_dispatch set serial_no_alpha='"
+                    query = "update t_dispatch set serial_no_alpha='"
                         + SqlText(SerialNoAlpha.Text.ToUpper().ToString()) + "', ttype="
                         + SqlNumber(DispatchType.SelectedValue) + ",subject='"
                         + SqlText(Subject.Text.ToString()) + "',sr_name='"
@@ -186,17 +186,17 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
         {
             if (DispatchType.SelectedValue == "0")
             {
-                if (x.ToString() != "")
+                if (alphaFind.ToString() != "")
                 {
-                    b = "update t_dispatch set serial_no_alpha = null, subject='"
+                    query = "update t_dispatch set serial_no_alpha = null, subject='"
                         + SqlText(Subject.Text.ToString()) + "',sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
-                        + SqlNumber(SerialNo.Text.ToString()) + " and ttype='0' and serial_no_alpha='" + SqlText(x.ToUpper().ToString()) + "'";
+                        + SqlNumber(SerialNo.Text.ToString()) + " and ttype='0' and serial_no_alpha='" + SqlText(alphaFind.ToUpper().ToString()) + "'";
                 }
-                if (x.ToString() == "")
+                if (alphaFind.ToString() == "")
                 {
-                    b = "update t_dispatch set subject='"
+                    query = "update t_dispatch set subject='"
                         + SqlText(Subject.Text.ToString()) + "',sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
@@ -205,20 +205,20 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
             }
             else
             {
-                if (x.ToString() != "")
+                if (alphaFind.ToString() != "")
                 {
-                    b = "update t_dispatch set serial_no_alpha= null ,subject='"
+                    query = "update t_dispatch set serial_no_alpha= null ,subject='"
                         + SqlText(Subject.Text.ToString()) + "', letter_no = "
                         + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
                         + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),sr_name='"
                         + SqlText(Sender.Text.ToString()) + "',receiver='"
                         + SqlText(Receiver.Text.ToString()) + "' where serial_no="
-                        + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='" + SqlText(x.ToString().ToUpper())
+                        + SqlNumber(SerialNo.Text.ToString()) + " and serial_no_alpha='" + SqlText(alphaFind.ToString().ToUpper())
                         + "' and ttype='1'";
                 }
-                if (x.ToString() == "")
+                if (alphaFind.ToString() == "")
                 {
-                    b = "update t_dispatch set serial_no_alpha= null ,subject='"
+                    query = "update t_dispatch set serial_no_alpha= null ,subject='"
                         + SqlText(Subject.Text.ToString()) + "', letter_no = "
                         + SqlNumber(LetterNo.Text.ToString()) + ",letter_date=to_date('"
                         + SqlText(LetterDate.Text.ToString()) + "','dd-mm-rrrr'),sr_name='"
@@ -230,21 +230,21 @@ public partial class Dispatch_Update_Dispatch_Register : System.Web.UI.Page
             }
         }
         Program.GetConnection();
-        a = Program.InsUpdDelByStr(b);
-        if (a == "")
+        msg = Program.InsUpdDelByStr(query);
+        if (msg == "")
         {
             Success.Text = "Successfully Saved data with serial no " + SerialNo + SerialNoAlpha;
             this.Page.Response.Redirect("Dispatch.aspx");
         }
         else
         {
-            if (a.Contains("UK_TDISPATCH"))
+            if (msg.Contains("UK_TDISPATCH"))
             {
                 serialNumberValidator.Text = "Serial Number Already Exists";
             }
             else
             {
-                Success.Text = a;
+                Success.Text = msg;
             }
         }
     }
