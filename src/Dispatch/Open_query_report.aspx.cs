@@ -47,88 +47,88 @@ public partial class Dispatch_Open_query_report : System.Web.UI.Page
         string fromdate = Session["fromdate"].ToString();
         string todate = Session["todate"].ToString();
 
-        string ph = @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, to_char(LETTER_NO) LETTER_NO, LETTER_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
+        string query = @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, to_char(LETTER_NO) LETTER_NO, LETTER_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
         if (dispatchtype.ToString() == "1")
         {
-             ph = @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, to_char(LETTER_NO) LETTER_NO, LETTER_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
+             query = @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, to_char(LETTER_NO) LETTER_NO, LETTER_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
              if (fromdate.ToString() != "" && todate.ToString() != "")
              {
-                 ph = ph + "and curr_date between to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr') and to_date('" + SqlText(todate.ToString()) + "','dd-mm-rrrr') ";
+                 query = query + "and curr_date between to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr') and to_date('" + SqlText(todate.ToString()) + "','dd-mm-rrrr') ";
              }
              if (fromdate.ToString() != "" && todate.ToString() == "")
              {
-                 ph = ph + "and curr_date = to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr')";
+                 query = query + "and curr_date = to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr')";
              }
              if (letterno.ToString() != "")
              {
-                 ph = ph + "and letter_no = " + SqlNumber(letterno.ToString()) + " ";
+                 query = query + "and letter_no = " + SqlNumber(letterno.ToString()) + " ";
              }
              if (dispatchtype.ToString() != "")
              {
-                 ph = ph + "and ttype = " + SqlNumber(dispatchtype.ToString()) + " ";
+                 query = query + "and ttype = " + SqlNumber(dispatchtype.ToString()) + " ";
              }
              if (letterDateValue.ToString() != "")
              {
-                 ph = ph + "and letter_date = to_date('" + SqlText(letterDateValue.ToString()) + "','dd-mm-rrrr') ";
+                 query = query + "and letter_date = to_date('" + SqlText(letterDateValue.ToString()) + "','dd-mm-rrrr') ";
              }
 
              if (serialNo.ToString() != "")
              {
-                 ph = ph + "and serial_no = " + SqlNumber(serialNo.ToString()) + " ";
+                 query = query + "and serial_no = " + SqlNumber(serialNo.ToString()) + " ";
              }
              if (senderName != "")
              {
-                 ph = ph + "and sr_name = '" + SqlText(senderName.ToString()) + "' ";
+                 query = query + "and sr_name = '" + SqlText(senderName.ToString()) + "' ";
              }
              if (subjectText != "")
              {
-                 ph = ph + "and upper(subject) like '%" + SqlText(subjectText.ToString().ToUpper()) + "%' ";
+                 query = query + "and upper(subject) like '%" + SqlText(subjectText.ToString().ToUpper()) + "%' ";
              }
              if (receiverName != "")
              {
-                 ph = ph + "and receiver = '" + SqlText(receiverName.ToString()) + "' ";
+                 query = query + "and receiver = '" + SqlText(receiverName.ToString()) + "' ";
              }
         }
         else
         {
             
-            ph= @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
+            query= @"SELECT to_char(SERIAL_NO) SERIAL_NO, SERIAL_NO_ALPHA, decode(TTYPE,1,'IN','OUT')TTYPE, CURR_DATE, SUBJECT, SR_NAME, RECEIVER FROM T_DISPATCH where 1=1 ";
                 if (fromdate.ToString() != "" && todate.ToString() != "")
                 {
-                    ph = ph + "and curr_date between to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr') and to_date('" + SqlText(todate.ToString()) + "','dd-mm-rrrr') ";
+                    query = query + "and curr_date between to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr') and to_date('" + SqlText(todate.ToString()) + "','dd-mm-rrrr') ";
                 }
                 if (fromdate.ToString() != "" && todate.ToString() == "")
                 {
-                    ph = ph + "and curr_date = to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr')";
+                    query = query + "and curr_date = to_date('" + SqlText(fromdate.ToString()) + "','dd-mm-rrrr')";
                 }
                 if (dispatchtype.ToString() != "")
                 {
-                    ph = ph + "and ttype = " + SqlNumber(dispatchtype.ToString()) + " ";
+                    query = query + "and ttype = " + SqlNumber(dispatchtype.ToString()) + " ";
                 }
 
                 if (serialNo.ToString() != "")
                 {
-                    ph = ph + "and serial_no = " + SqlNumber(serialNo.ToString()) + " ";
+                    query = query + "and serial_no = " + SqlNumber(serialNo.ToString()) + " ";
                 }
                 if (senderName != "")
                 {
-                    ph = ph + "and sr_name = '" + SqlText(senderName.ToString()) + "' ";
+                    query = query + "and sr_name = '" + SqlText(senderName.ToString()) + "' ";
                 }
                 if (subjectText != "")
                 {
-                    ph = ph + "and upper(subject) like '%" + SqlText(subjectText.ToString().ToUpper()) + "%' ";
+                    query = query + "and upper(subject) like '%" + SqlText(subjectText.ToString().ToUpper()) + "%' ";
                 }
                 if (receiverName != "")
                 {
-                    ph = ph + "and receiver = '" + SqlText(receiverName.ToString()) + "' ";
+                    query = query + "and receiver = '" + SqlText(receiverName.ToString()) + "' ";
                 }
         }
         DataBaseHelper database = new DataBaseHelper();
         try
         {
-            DataTable reader = database.getTable(false,ph);
+            DataTable table = database.getTable(false,query);
         
-            if (reader.Rows.Count > 0)
+            if (table.Rows.Count > 0)
             {
                 this.Page.Response.Redirect("OpenQueryReportViewer.aspx");
             }
