@@ -19,8 +19,8 @@ public partial class Dispatch_OpenQueryReportViewer : System.Web.UI.Page
     {
         if (Session["userid"] != null)
         {
-            string reportyshow = HttpContext.Current.Session["Report"].ToString();
-            string outshowreport = HttpContext.Current.Session["OutReport"].ToString();
+            string reportPath = HttpContext.Current.Session["Report"].ToString();
+            string outReportPath = HttpContext.Current.Session["OutReport"].ToString();
             string slnoval = HttpContext.Current.Session["slno"].ToString();
             string dispatchtypeval = HttpContext.Current.Session["dispatchtype"].ToString();
             string letternoval = HttpContext.Current.Session["letterno"].ToString();
@@ -106,20 +106,20 @@ public partial class Dispatch_OpenQueryReportViewer : System.Web.UI.Page
                     query = query + "and receiver = '" + SqlText(receiverval.ToString()) + "' ";
                 }
             }
-            PHRMS.DAL.DataBaseHelper getTable = new PHRMS.DAL.DataBaseHelper();
+            PHRMS.DAL.DataBaseHelper database = new PHRMS.DAL.DataBaseHelper();
             try
             {
                 query = query + " order by serial_no ";
-                DataTable table = getTable.getTable(PHRMS.DAL.DataBaseHelper.COMMAND_TYPE.QUERY, query);
+                DataTable table = database.getTable(PHRMS.DAL.DataBaseHelper.COMMAND_TYPE.QUERY, query);
                 if (table.Rows.Count > 0)
                 {
                     if (dispatchtypeval.ToString() == "1")
                     {
-                        report.Load(reportyshow);
+                        report.Load(reportPath);
                     }
                     else
                     {
-                        report.Load(outshowreport);
+                        report.Load(outReportPath);
                     }
                     report.SetDatabaseLogon("YOUR_DB_USER", "YOUR_DB_PASSWORD");
                     report.SetDataSource(table);
