@@ -19,11 +19,11 @@ public partial class Dispatch : System.Web.UI.Page
 
             String ClientSideddSender = ddSelectsr.ClientID.ToString();
             String txtSenderHiddenBox = Sender.ClientID.ToString();
-            String ClientSideddReceiverList1 = ddSelectrcv.ClientID.ToString();
-            String txtHiddenBox2 = Receiver.ClientID.ToString();
+            String ClientSideddReceiver = ddSelectrcv.ClientID.ToString();
+            String txtReceiverHiddenBox = Receiver.ClientID.ToString();
 
             ddSelectsr.Attributes.Add("onChange", "EditableDropDownList('" + ClientSideddSender + "', '" + txtSenderHiddenBox + "');");
-            ddSelectrcv.Attributes.Add("onChange", "EditableDropDownList('" + ClientSideddReceiverList1 + "', '" + txtHiddenBox2 + "');");
+            ddSelectrcv.Attributes.Add("onChange", "EditableDropDownList('" + ClientSideddReceiver + "', '" + txtReceiverHiddenBox + "');");
 
             String ClientSideControl = LetterDate.ClientID.ToString();
             hplPostRecRelDOB.NavigateUrl = "javascript:calendarPicker('" + ClientSideControl + "');";
@@ -122,13 +122,13 @@ public partial class Dispatch : System.Web.UI.Page
     void LoadDdl(DropDownList ddl)
     {
         String query = "select * from hrm.tgbran where brcod>8999";
-        PHRMS.DAL.DataBaseHelper getcount = new PHRMS.DAL.DataBaseHelper();
-        DataTable idTable = getcount.getTable(PHRMS.DAL.DataBaseHelper.COMMAND_TYPE.QUERY, query);
-        ddl.DataSource = idTable;
-        if (idTable.Rows.Count > 0)
+        PHRMS.DAL.DataBaseHelper database = new PHRMS.DAL.DataBaseHelper();
+        DataTable branchTable = database.getTable(PHRMS.DAL.DataBaseHelper.COMMAND_TYPE.QUERY, query);
+        ddl.DataSource = branchTable;
+        if (branchTable.Rows.Count > 0)
         {
-            ddl.DataTextField = idTable.Columns["brnam"].ToString();
-            ddl.DataValueField = idTable.Columns["brnam"].ToString();
+            ddl.DataTextField = branchTable.Columns["brnam"].ToString();
+            ddl.DataValueField = branchTable.Columns["brnam"].ToString();
             ddl.DataBind();
         }
     }
